@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace RoboRyanTron.Unite2017.Events
+{
+    [CreateAssetMenu]
+    public class GameEventCollect : GameEvent
+    {
+        /// <summary>
+        /// The list of listeners that this event will notify if it is raised.
+        /// </summary>
+        public readonly List<GameEventListenerCollect> eventListenersInt = new List<GameEventListenerCollect>();
+
+        public void Raise(GameObject hole, GameObject collectable)
+        {
+            // Iterates backwards so a listener may unregister during Raise without skipping
+            // others.
+            for (int i = eventListenersInt.Count - 1; i >= 0; i--)
+                eventListenersInt[i].OnEventRaised(hole, collectable);
+        }
+
+        public void RegisterListener(GameEventListenerCollect listener)
+        {
+            // Ignores duplicates, so a listener is notified at most once per raise.
+            if (!eventListenersInt.Contains(listener))
+                eventListenersInt.Add(listener);
+        }
+
+        public void UnregisterListener(GameEventListenerCollect listener)
+        {
+            if (eventListenersInt.Contains(listener))
+                eventListenersInt.Remove(listener);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class buttonAssetstore : MonoBehaviour
+{
+    public void m_Assetstorebutton(string val)
+    {
+    }
+}
