@@ -12,6 +12,11 @@ public class Bounds : MonoBehaviour
 
     void OnCollisionEnter(Collision other)
     {
+        if (other.gameObject.CompareTag("Collectable1") || other.gameObject.CompareTag("Collectable2"))
+        {
+            other.gameObject.GetComponent<MeshRenderer>().material = gameColors.death;
+            gameOverEvent.Raise();
+        }
     }
 
 }

@@ -35,9 +35,9 @@ public class ColorLerper : MonoBehaviour
             }
             else
             {
-                // Speed scales amplitude, not rate. Each cycle takes about 6.28 s, and the
-                // negative half clamps to startColor.
-                float t = Mathf.Sin(Time.time - startTime) * speed;
+                // Speed sets the rate: each cycle takes 2π / speed seconds, and the negative half
+                // clamps to startColor.
+                float t = Mathf.Sin((Time.time - startTime) * speed);
                 material.color = Color.Lerp(startColor,endColor,t);
             }
         }

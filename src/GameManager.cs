@@ -83,7 +83,7 @@ public class GameManager : MonoBehaviour
         if (gameState.isPlaying)
         {
             gameState.isPlaying = false;
-            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Complete, Application.version, gameData.Level.ToString("00000"), gameData.Score);
+            GameAnalytics.NewProgressionEvent(GAProgressionStatus.Fail, Application.version, gameData.Level.ToString("00000"), gameData.Score);
             levelManager.SetGrayScale();
             StartCoroutine(LevelFailedCoroutine());
         }

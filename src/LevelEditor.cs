@@ -41,6 +41,8 @@ public class LevelEditor : MonoBehaviour
     }
 
     public void Save(){
+        EditorUtility.SetDirty(level);
+        AssetDatabase.SaveAssets();
     }
 
 	

@@ -4,5 +4,6 @@ public class buttonAssetstore : MonoBehaviour
 {
     public void m_Assetstorebutton(string val)
     {
+        Application.OpenURL(val);
     }
 }
