@@ -159,7 +159,7 @@ namespace Example
             foreach (var piece in Pieces().OrderBy(p => p.name))
                 Console.WriteLine($"{piece.name} {piece.tag} {Hex(piece.GetComponent<MeshRenderer>().material.color)} at {piece.transform.position}");
             var bombs = Board("Bomb");
-            for (int i = 0; i < bombs.Length; i++) Console.WriteLine($"Bomb{i + 1} at {bombs[i].transform.position}");
+            for (int i = 0; i < bombs.Length; i++) Console.WriteLine($"Bomb{i + 1} {Hex(bombs[i].GetComponent<MeshRenderer>().material.color)} at {bombs[i].transform.position}");
             var live = holes.holes.Where(h => h != null).ToList();
             for (int i = 0; i < live.Count; i++)
                 Console.WriteLine($"Hole{i + 1} {live[i].name.Replace("Hole(Clone)", "")} {live[i].tag} {Hex(live[i].GetComponent<Hole>().holeMeshRender.material.color)} at {Flat(live[i])}");

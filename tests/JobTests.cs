@@ -16,7 +16,7 @@ public class JobTests
         Assert.Contains("HUD: Level \"1\", Score \"0\", Fill 0.00, CurrentLevel \"1\", NextLevel \"2\"", play.Start);
         Assert.Contains("Piece1 Collectable1 #FF5A5F", play.Start);
         Assert.Contains("Hole2 Circle Collectable2 #2F78B5 at (2.00, 4.00)", play.Start);
-        Assert.Contains("Bomb1 at (0.00, 2.60, 2.00)", play.Start);
+        Assert.Contains("Bomb1 #333333 at (0.00, 2.60, 2.00)", play.Start);
         Assert.Contains("Pusher at (0.00, -4.00)", play.Start);
         Assert.Equal(60, Application.targetFrameRate);
     }
@@ -99,7 +99,7 @@ public class JobTests
         using var play = new Play();
         play.Do("click Play");
         var screen = play.Do("sink Bomb1 1");
-        Assert.DoesNotContain("Bomb1 at", screen);
+        Assert.DoesNotContain("Bomb1 #", screen);
         Assert.Contains("Effect BombSplatter", screen);
         play.Do("wait 0.5");
         Assert.NotEqual(new Vector3(0, 20, 0), Camera.main.transform.position);
@@ -204,10 +204,11 @@ public class JobTests
     public void FpsLabelDeathZoneAndAssetStoreButton()
     {
         using var play = new Play();
-        Assert.Contains("FPS: 60 fps", play.Do("wait 2"));
-        Assert.Contains("Open URL: https://assetstore.unity.com", play.Do("click AssetStore"));
         var colours = Enumerable.Range(0, 20).Select(_ => play.Do("wait 0.1").Split("Death zone ")[1].Trim()).ToList();
-        Assert.Contains("#62A159", colours);
         Assert.Contains("#FF3B30", colours);
+        Assert.Contains("#62A159", colours);
+        var screen = play.Do("click AssetStore");
+        Assert.Contains("FPS: 60 fps", screen);
+        Assert.Contains("Open URL: https://assetstore.unity.com", screen);
     }
 }

@@ -151,7 +151,7 @@ namespace UnityEngine
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
     }
 
-    public enum TextAnchor { UpperLeft, UpperRight }
+    public enum TextAnchor { UpperRight }
 
     public class GUIStyleState
     {
