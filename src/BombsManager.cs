@@ -14,7 +14,7 @@ public class BombsManager : MonoBehaviour
         bombsPool = new List<GameObject>();
     }
 
-    public void InititalizeBombs(Vector3[] positions)
+    public void InitializeBombs(Vector3[] positions)
     {
         for (int i = 0; i < positions.Length; i++)
         {
@@ -47,7 +47,7 @@ public class BombsManager : MonoBehaviour
     {
         for (int i = 0; i < bombsPool.Count; i++) {
             // Made kinematic before deactivating, so a reused bomb stays still until
-            // InititalizeBombs turns physics back on.
+            // InitializeBombs turns physics back on.
             bombsPool[i].GetComponent<Rigidbody>().isKinematic = true;
             bombsPool[i].SetActive(false);
         }

@@ -18,7 +18,7 @@ public class LevelComplete : MonoBehaviour
 
     #endregion
 
-    #region Initiliazation Methods
+    #region Initialization Methods
 
     private void Awake()
     {

@@ -37,7 +37,7 @@ public class LevelManager : MonoBehaviour
         player = Instantiate(data.player);
         player.GetComponent<Player>().Initialize(data);
         holeManager.CreateHoles(data.dynamicHoles);
-        bombsManager.InititalizeBombs(data.bombsPositions);
+        bombsManager.InitializeBombs(data.bombsPositions);
         collectablesCount = 0;
     }
 

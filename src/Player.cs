@@ -8,8 +8,8 @@ public class Player : MonoBehaviour
     Rigidbody rigidBody;
     bool isDragging;
     Vector3 swipeStartScreenPosition;
-    Vector3 swipteStartWorldPosition;
-    Vector3 originalTransfrom;
+    Vector3 swipeStartWorldPosition;
+    Vector3 originalPosition;
 
     void Awake()
     {
@@ -43,8 +43,8 @@ public class Player : MonoBehaviour
                 // Depth is the camera distance, so the screen point projects at the pusher's
                 // depth.
                 swipeStartScreenPosition.z = Vector3.Distance(transform.position, Camera.main.transform.position);
-                swipteStartWorldPosition = Camera.main.ScreenToWorldPoint(swipeStartScreenPosition);
-                originalTransfrom = transform.position;
+                swipeStartWorldPosition = Camera.main.ScreenToWorldPoint(swipeStartScreenPosition);
+                originalPosition = transform.position;
             }
             else
             {
@@ -54,7 +54,7 @@ public class Player : MonoBehaviour
 
                 // If the finger has moved 1 unit, the target is 1.5 units from start. With 0.5
                 // units still to go, the velocity is 3.25.
-                rigidBody.velocity = (originalTransfrom + moveRatio * (swipeCurrentScreenPosition - swipteStartWorldPosition) - transform.position) * moveForce;
+                rigidBody.velocity = (originalPosition + moveRatio * (swipeCurrentScreenPosition - swipeStartWorldPosition) - transform.position) * moveForce;
             }
         }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ScorePoint : MonoBehaviour {
 
-    #region Fileds
+    #region Fields
 
     public GameObject pointAnimation;
     public GameObject[] pointAnimationsPool;

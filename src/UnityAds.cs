@@ -22,7 +22,7 @@ public class UnityAds : MonoBehaviour
 
     #endregion
 
-    #region Awke
+    #region Initialization Methods
 
     /// <summary>
     /// Both the Monetization and Advertisement APIs are initialised because interstitials and
