@@ -9,27 +9,27 @@ namespace RoboRyanTron.Unite2017.Events
         /// <summary>
         /// The list of listeners that this event will notify if it is raised.
         /// </summary>
-        public readonly List<GameEventListenerCollect> eventListenersInt = new List<GameEventListenerCollect>();
+        public readonly List<GameEventListenerCollect> eventListenersCollect = new List<GameEventListenerCollect>();
 
         public void Raise(GameObject hole, GameObject collectable)
         {
             // Iterates backwards so a listener may unregister during Raise without skipping
             // others.
-            for (int i = eventListenersInt.Count - 1; i >= 0; i--)
-                eventListenersInt[i].OnEventRaised(hole, collectable);
+            for (int i = eventListenersCollect.Count - 1; i >= 0; i--)
+                eventListenersCollect[i].OnEventRaised(hole, collectable);
         }
 
         public void RegisterListener(GameEventListenerCollect listener)
         {
             // Ignores duplicates, so a listener is notified at most once per raise.
-            if (!eventListenersInt.Contains(listener))
-                eventListenersInt.Add(listener);
+            if (!eventListenersCollect.Contains(listener))
+                eventListenersCollect.Add(listener);
         }
 
         public void UnregisterListener(GameEventListenerCollect listener)
         {
-            if (eventListenersInt.Contains(listener))
-                eventListenersInt.Remove(listener);
+            if (eventListenersCollect.Contains(listener))
+                eventListenersCollect.Remove(listener);
         }
     }
 }
