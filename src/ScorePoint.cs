@@ -16,7 +16,7 @@ public class ScorePoint : MonoBehaviour {
         // Fixed pool of ten popups.
         pointAnimationsPool = new GameObject[10];
 
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < pointAnimationsPool.Length; i++)
         {
             // The template is deactivated first so every clone starts inactive and counts as free.
             pointAnimation.SetActive(false);

@@ -73,8 +73,7 @@ public class UnityAds : MonoBehaviour
             yield return new WaitForSeconds(0.25f);
         }
 
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(interstitialPlacement) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(interstitialPlacement) as ShowAdPlacementContent;
 
         // The placement content may not be a show-ad type, so the cast can give null.
         if (ad != null)
